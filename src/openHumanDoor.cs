@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class openHumanDoor : MonoBehaviour
+{
+    public GameObject wall;
+    bool activate;
+    public float speed = 1.0f;
+
+    void Start()
+    {
+        activate = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (activate)
+        {
+            if (wall.transform.position.x > -11)
+            {
+                wall.transform.position += new Vector3(0,-1*speed*Time.deltaTime, 0);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Any collider entering starts the wall sinking at speed units per second. The movement is
+    /// gated on the wall's x position.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        activate = true;
+    }
+}
