@@ -17,11 +17,11 @@ public class BridgeController : MonoBehaviour
         {
             // GetMouseButtonDown is true only on the press frame, and isPut stops the plank from
             // being laid twice.
-            if(Input.GetMouseButtonDown(1) && other.gameObject.GetComponent<Wmcontroller>().isWood && !isPut)
+            if(Input.GetMouseButtonDown(1) && other.gameObject.GetComponent<Level2.Wmcontroller>().isWood && !isPut)
             {
                 isPut=true;
                 AudioSource.PlayClipAtPoint(putSound, aCamera.transform.position);
-                other.gameObject.GetComponent<Wmcontroller>().unShowWood();
+                other.gameObject.GetComponent<Level2.Wmcontroller>().unShowWood();
                 wood.SetActive(true);
                 // Showing the plank and removing the obstacle opens the crossing.
                 obstacle.SetActive(false);

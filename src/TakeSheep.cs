@@ -23,7 +23,7 @@ public class TakeSheep : MonoBehaviour
             isTake = false;
             // Put down 2 units along world +Z from the holder, whatever the holder's facing.
             takeObject.transform.position = gameObject.transform.position + new Vector3(0, 0, 2);
-            takeObject.GetComponent<follow>().mode = tempMode;
+            takeObject.GetComponent<follow1>().mode = tempMode;
             takeObject.GetComponent<Collider>().enabled = true;
             takeObject = null;
             tempMode = -1;

@@ -11,9 +11,9 @@ public class WoodController : MonoBehaviour
 
     public void OnTriggerEnter(Collider other){         //종 먹으면 사라짐
         // Ignored while isWood is true, so the bell stays in place until the player can take one.
-        if(other.gameObject.tag == "Player" && other.gameObject.GetComponent<Wmcontroller>().isWood == false)
+        if(other.gameObject.tag == "Player" && other.gameObject.GetComponent<Level2.Wmcontroller>().isWood == false)
         {
-            other.gameObject.GetComponent<Wmcontroller>().showWood();
+            other.gameObject.GetComponent<Level2.Wmcontroller>().showWood();
 
             // 종 먹는 소리
             AudioSource.PlayClipAtPoint(bellSound, aCamera.transform.position);
