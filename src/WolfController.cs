@@ -268,6 +268,7 @@ public class WolfController : MonoBehaviour
         m[6].material.color = c[6];
         m[7].material.color = c[7];
         m[8].material.color = c[8];
+        isHit = false;
     }
 
     //回去
