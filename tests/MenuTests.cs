@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,5 +46,72 @@ public class MenuTests : Scene
         Engine.Run(0.2f);
         Assert.Equal(new[] { 6 }, Engine.Loaded);
         Assert.False(Engine.Quit);
+    }
+
+    [Fact]
+    public void IntroFadesIntoLevelOneAndTheWomanWalks()
+    {
+        var load = Add<loadLevel1>("door", x: 4);
+        load.fadeOut = Go("fadeOut");
+        load.guitarSound = Clip("guitar");
+        var bell = Add<BellSoundController>("bell");
+        bell.bellSound = Clip("bell");
+        bell.aCamera = Go("aCamera", x: 9);
+        var woman = Add<WomanController>("woman");
+        var ani = woman.gameObject.AddComponent<Animator>();
+        Engine.SetAxis("Vertical", -0.2f);
+        Engine.Step();
+        Assert.Equal(9, Engine.Played[0].position.x);
+        Assert.True(ani.GetCurrentAnimatorStateInfo(0).IsName("Walk"));
+        Engine.SetAxis("Vertical", 0.1f);
+        Engine.Step();
+        Assert.True(ani.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+        Touch(load, "OnTriggerEnter", Go("dog", "dog"));
+        Touch(load, "OnTriggerEnter", Go("monk", "human"));
+        Assert.Equal(4, Engine.Played[1].position.x);
+        Engine.Run(2.9f);
+        Assert.Empty(Engine.Loaded);
+        Engine.Run(0.2f);
+        Assert.Equal(new[] { 1 }, Engine.Loaded);
+    }
+
+    [Fact]
+    public void EndingsSoundsAndSceneKeys()
+    {
+        var bad = Add<BadEndController>("badEnd");
+        bad.endSound = Clip("end");
+        bad.aCamera = Go("aCamera");
+        bad.badEndPanel = Go("panel");
+        bad.badEndPanel.SetActive(false);
+        Go("ManCamera (later)", x: 3);
+        var boom = Add<ExplosionSound>("boom");
+        boom.explosionSound = Clip("boom");
+        var counter = Add<countSheep>("CountSheepNumber");
+        var arrow = Add<BadEndArrowController>("arrow");
+        arrow.fadeOut = Go("fadeOut");
+        arrow.aCamera = bad.aCamera;
+        arrow.guitarSound = Clip("guitar");
+        Engine.Step();
+        Assert.Equal(1, Count(bad.endSound));
+        Assert.Equal(3, Engine.Played.Single(p => p.clip == boom.explosionSound).position.x);
+        bad.showPanel();
+        Assert.True(bad.badEndPanel.activeSelf);
+        var fade = Add<SetFadeActive>("setFade");
+        fade.blackPanel = Go("black");
+        fade.fadeOut = arrow.fadeOut;
+        fade.fadeOut.SetActive(false);
+        fade.setFadeActive();
+        Assert.False(fade.blackPanel.activeSelf);
+        Assert.True(fade.fadeOut.activeSelf);
+        Press(KeyCode.Return);
+        Assert.True(counter == null);
+        Assert.Equal(1, Count(arrow.guitarSound));
+        Engine.Run(3.1f);
+        Assert.Equal(new[] { 0 }, Engine.Loaded);
+        Add<ChangeScene>();
+        Press(KeyCode.Alpha9);
+        Add<loadLeveTwo>();
+        Press(KeyCode.Alpha8);
+        Assert.Equal(new[] { 0, 1, 2 }, Engine.Loaded);
     }
 }
