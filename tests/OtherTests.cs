@@ -52,12 +52,10 @@ public class OtherTests : Scene
         chaser.AddComponent<sheepController>().target = man;
         var l2 = Actor("sheep2", "Sheep", state: "Stay").AddComponent<Level2.follow1>();
         l2.manTarget = man;
-        l2.seldMesh = Mesh(1).gameObject;
-        var flash = l2.seldMesh.AddComponent<RedEvilAttacked>();
-        flash.attackedColor = Red;
         var red = Mesh(3).gameObject.AddComponent<RedAttacked>();
         red.m = new Color[3];
         red.attackedColor = Red;
+        l2.seldMesh = red.gameObject;
         var wolfClock = Add<WolfAttack>("wolf");
         Press(KeyCode.Alpha3);
         Assert.Equal(man.transform.position.ToString(), sheep.GetComponent<NavMeshAgent>().destination.ToString());
@@ -82,11 +80,11 @@ public class OtherTests : Scene
         Assert.Equal(0, f.mode);
         Assert.Equal(mover.transform.position.z + 2, sheep.transform.position.z, 0.1f);
         l2.attacked();
-        Assert.Equal(Red, l2.seldMesh.GetComponent<SkinnedMeshRenderer>().material.color);
-        Press(KeyCode.O);
         Assert.Equal(Red, red.GetComponent<SkinnedMeshRenderer>().materials[1].color);
         Press(KeyCode.P);
         Assert.Equal(White, red.GetComponent<SkinnedMeshRenderer>().materials[1].color);
+        Press(KeyCode.O);
+        Assert.Equal(Red, red.GetComponent<SkinnedMeshRenderer>().materials[2].color);
         var time = (float)typeof(WolfAttack).GetField("delatTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wolfClock);
         Assert.True(time > 1f);
     }
