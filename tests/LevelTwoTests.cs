@@ -5,7 +5,7 @@ using Xunit;
 
 public class LevelTwoTests : Scene
 {
-    static Level2.Wmcontroller Monk(float x = 0)
+    internal static Level2.Wmcontroller Monk(float x = 0)
     {
         var monk = Actor("monk", "Player", x);
         var wm = monk.AddComponent<Level2.Wmcontroller>();
@@ -24,7 +24,7 @@ public class LevelTwoTests : Scene
         return wm;
     }
 
-    static bool Is(Component c, string state) => c.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
+    internal static bool Is(Component c, string state) => c.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 
     [Fact]
     public void LevelTwoMonkRunsSwingsIsHitAtMostOnceASecondAndDies()
@@ -192,5 +192,136 @@ public class LevelTwoTests : Scene
         Engine.Step();
         Assert.False(onBoat.sheep[3].activeSelf);
         Assert.True(onBoat.sheep[2].activeSelf);
+    }
+
+    [Fact]
+    public void SplashesHurtTheBoatWhichSinksAndComesBack()
+    {
+        var gm = Flock(Go("monk", "Player", 100));
+        var boat = Go("boat", "boat", 230, 0, 40);
+        boat.AddComponent<Rigidbody>().useGravity = false;
+        var steer = boat.AddComponent<smallBoatController>();
+        var floor = Go("floor", x: 230, z: 35);
+        floor.AddComponent<Rigidbody>().useGravity = false;
+        var bbc = Add<BoatBloodController>("boatBlood");
+        bbc.gameObject.AddComponent<Image>();
+        bbc.gameObject.AddComponent<AudioSource>();
+        bbc.boat = boat;
+        bbc.floor = floor;
+        bbc.boatPos = Go("boatMark", x: 210).transform;
+        bbc.floorPos = Go("floorMark", x: 210, z: -5).transform;
+        bbc.fade = Go("fade");
+        bbc.gm = gm;
+        var manager = Add<SplashManager>("splashManager");
+        manager.aCamera = Go("aCamera");
+        manager.splashSound = Clip("splash");
+        var splashes = Enumerable.Range(0, 3).Select(i => Add<SplashController>("rock" + i)).ToArray();
+        foreach (var s in splashes)
+        {
+            s.splash = Engine.Prefab(Go("splash"));
+            s.splashManager = manager.gameObject;
+            s.bbc = bbc;
+        }
+        Engine.Step();
+        Touch(splashes[0], "OnTriggerEnter", boat);
+        Assert.False(splashes[0].gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("splash(Clone)"));
+        Assert.Equal(1, Count(manager.splashSound));
+        Assert.Equal(2 / 3f, bbc.GetComponent<Image>().fillAmount, 3);
+        Engine.Run(5.1f);
+        Assert.True(splashes[0].gameObject.activeSelf);
+        Touch(splashes[1], "OnTriggerEnter", boat);
+        Assert.Equal(1 / 3f, bbc.GetComponent<Image>().fillAmount, 3);
+        boat.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+        Touch(splashes[2], "OnTriggerEnter", boat);
+        Touch(splashes[0], "OnTriggerEnter", boat);
+        Assert.Equal(0, bbc.GetComponent<Image>().fillAmount);
+        Assert.False(steer.canMove);
+        Assert.Equal(new[] { false, true }, gm.isSheepLive.Take(2));
+        Engine.Run(1.9f);
+        Assert.Empty(Engine.Messages);
+        Engine.Run(0.2f);
+        Assert.Equal(new[] { "boatDump" }, Engine.Messages);
+        Assert.Equal(new Vector3(210, 0, 0).ToString(), boat.transform.position.ToString());
+        Assert.Equal(new Vector3(210, 0, -5).ToString(), floor.transform.position.ToString());
+        Assert.Equal(1, bbc.GetComponent<Image>().fillAmount);
+        Assert.True(steer.canMove);
+    }
+
+    [Fact]
+    public void TheBoatDeathPanelHoldsTimeAndRestartsOrQuits()
+    {
+        Flock(Go("monk", "Player", 100));
+        var boat = Go("boat", "boat", 230, 0, 40);
+        boat.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+        var arrow = Add<BoatArrowController>("boatDiePanel");
+        arrow.deadPanel = arrow.gameObject;
+        arrow.startPos = Go("start").transform;
+        arrow.quitPos = Go("quit", y: -2).transform;
+        arrow.fade = Go("fade");
+        arrow.boat = boat;
+        arrow.floor = Go("floor");
+        arrow.floor.AddComponent<Rigidbody>();
+        arrow.boatPos = Go("boatMark", x: 210).transform;
+        arrow.floorPos = arrow.boatPos;
+        arrow.bbc = Add<BoatBloodController>("boatBlood");
+        arrow.bbc.gameObject.AddComponent<Image>().fillAmount = 0;
+        Press(KeyCode.W);
+        Assert.Equal(0, arrow.count);
+        Assert.Equal(0, Time.timeScale);
+        Press(KeyCode.Return);
+        Engine.Step();
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(arrow.deadPanel.activeSelf);
+        Assert.Equal(210, boat.transform.position.x);
+        Assert.Equal(0, Vector3.Magnitude(boat.GetComponent<Rigidbody>().velocity));
+        Assert.Equal(1, arrow.bbc.GetComponent<Image>().fillAmount);
+        arrow.deadPanel.SetActive(true);
+        Press(KeyCode.S);
+        Press(KeyCode.Return);
+        Assert.Equal(new[] { 0 }, Engine.Loaded);
+    }
+
+    [Fact]
+    public void LandingOnTheIslandThenTheSheepVanishAndTheMonkIsFreed()
+    {
+        var monk = Monk();
+        var gm = Flock(monk.gameObject);
+        gm.sheepDead(2);
+        var un = Add<UnBoardingController>("island");
+        un.monk = monk.gameObject;
+        un.gm = gm;
+        un.sheep = gm.sheep;
+        un.sheepOnIsland = Enumerable.Range(0, 7).Select(i => Go("islandSheep" + i)).ToArray();
+        foreach (var name in new[] { "boat", "boatFloor", "player", "camera_later", "fade", "boatBlood", "evilRiver", "evilTalk" })
+            typeof(UnBoardingController).GetField(name).SetValue(un, Go(name, name));
+        foreach (var g in gm.sheep.Concat(un.sheepOnIsland).Append(un.player).Append(un.camera_later).Append(un.evilTalk)) g.SetActive(false);
+        un.ads = Add<AudioSource>("witchSound");
+        un.adc = Clip("rustle");
+        Touch(un, "OnTriggerEnter", monk.gameObject);
+        Assert.Empty(Engine.Messages);
+        Touch(un, "OnTriggerEnter", un.boat);
+        Assert.False(monk.canMove);
+        Assert.True(gm.sheep[1].activeSelf && un.sheepOnIsland[1].activeSelf);
+        Assert.False(gm.sheep[2].activeSelf || un.sheepOnIsland[2].activeSelf);
+        Assert.Equal(0.05f, RenderSettings.fogDensity);
+        Assert.True(un.player.activeSelf && un.camera_later.activeSelf && un.evilTalk.activeSelf && un.fade.activeSelf);
+        Assert.False(un.boat.activeSelf || un.boatFloor.activeSelf || un.evilRiver.activeSelf || un.boatBlood.activeSelf);
+        Assert.Equal(1, Count(un.adc));
+        Assert.Equal(new[] { "WitchTalk" }, Engine.Messages);
+        var light = Add<LightT>("light");
+        light.sheep = gm.sheep;
+        light.monk = monk.gameObject;
+        light.fade = un.fade;
+        light.talkCamera = Go("talkCamera");
+        light.backCamera = Go("backCamera");
+        light.backCamera.SetActive(false);
+        var smoke = Engine.Prefab(Go("smoke"));
+        foreach (var s in gm.sheep) s.GetComponent<follow1>().smoke = smoke;
+        light.disapperSheep();
+        Assert.All(gm.sheep, s => Assert.False(s.activeSelf));
+        Assert.Equal(0.1f, GameObject.Find("smoke(Clone)").transform.position.y, 3);
+        light.frees();
+        Assert.True(monk.canMove && light.backCamera.activeSelf && !light.talkCamera.activeSelf);
     }
 }
