@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.Num + b.Num);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.Num - b.Num);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.Num);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.Num * d);
         public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.Num * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.Num / d);

@@ -143,10 +143,7 @@ public class LevelOneTests : Scene
         gm.addLife();
         Assert.Equal(1f, bar.GetComponent<Slider>().value);
         gm.finish();
-        Engine.Run(5.9f);
-        Assert.Empty(Engine.Loaded);
-        Engine.Run(0.2f);
-        Assert.Equal(new[] { 4 }, Engine.Loaded);
+        LoadsAfter(6, 4);
     }
 
     [Fact]
@@ -352,10 +349,7 @@ public class LevelOneTests : Scene
         gm.sheepDead(4);
         Touch(finish, "OnTriggerEnter", monk);
         Assert.Equal(5, counter.sheepNumber);
-        Engine.Run(3.9f);
-        Assert.Empty(Engine.Loaded);
-        Engine.Run(0.2f);
-        Assert.Equal(new[] { 2 }, Engine.Loaded);
+        LoadsAfter(4, 2);
         Assert.True(gm == null);
         Assert.Equal(counter, GameObject.Find("CountSheepNumber").GetComponent<countSheep>());
 

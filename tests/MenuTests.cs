@@ -41,10 +41,7 @@ public class MenuTests : Scene
         Press(KeyCode.Return);
         Assert.Equal(1, Count(arrow.guitarSound));
         Assert.True(arrow.fadeOut.activeSelf);
-        Engine.Run(2.9f);
-        Assert.Empty(Engine.Loaded);
-        Engine.Run(0.2f);
-        Assert.Equal(new[] { 6 }, Engine.Loaded);
+        LoadsAfter(3, 6);
         Assert.False(Engine.Quit);
     }
 
@@ -69,10 +66,7 @@ public class MenuTests : Scene
         Touch(load, "OnTriggerEnter", Go("dog", "dog"));
         Touch(load, "OnTriggerEnter", Go("monk", "human"));
         Assert.Equal(4, Engine.Played[1].position.x);
-        Engine.Run(2.9f);
-        Assert.Empty(Engine.Loaded);
-        Engine.Run(0.2f);
-        Assert.Equal(new[] { 1 }, Engine.Loaded);
+        LoadsAfter(3, 1);
     }
 
     [Fact]

@@ -29,6 +29,15 @@ public abstract class Scene
     protected static void Touch(Component receiver, string message, GameObject other) =>
         receiver.gameObject.SendMessage(message, (object)other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
 
+    /// <summary>The scene is loaded once the seconds have passed, and not before.</summary>
+    protected static void LoadsAfter(float seconds, int scene)
+    {
+        Engine.Run(seconds - 0.1f);
+        Assert.Empty(Engine.Loaded);
+        Engine.Run(0.2f);
+        Assert.Equal(new[] { scene }, Engine.Loaded);
+    }
+
     protected static void Press(KeyCode key, float dt = 0.02f)
     {
         Engine.Press(key);
