@@ -122,8 +122,9 @@ for (int bite = 1; bite <= 4; bite++)
     wolf.GetComponent<Animator>().Play("Idle");
     if (bite > 1) continue;
     Console.WriteLine("  the monk right-clicks at the campfire");
-    Engine.Click(1);
     Touch(campfire.gameObject, "OnTriggerStay", monk);
+    Engine.Click(1);
+    Engine.Step();
     Console.WriteLine($"  addLife: sheep2 health {gm.sheepBlood[2].GetComponent<Slider>().value:F2}");
     Run(2.1f);
     Console.WriteLine($"  flames shown: {campfire.partical.activeSelf}, door: {(campfire.door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("DoorOpen") ? "DoorOpen" : "shut")}");

@@ -9,24 +9,38 @@ public class BridgeController : MonoBehaviour
     public GameObject aCamera;
     public AudioClip putSound;
     private bool isPut = false;
+    private GameObject player;
+
+    void Update()
+    {
+        // GetMouseButtonDown is true only on the press frame, so the click is read once a frame
+        // while the player is inside, and isPut stops the plank from being laid twice.
+        if(player != null && Input.GetMouseButtonDown(1) && player.GetComponent<Level2.Wmcontroller>().isWood && !isPut)
+        {
+            isPut=true;
+            AudioSource.PlayClipAtPoint(putSound, aCamera.transform.position);
+            player.GetComponent<Level2.Wmcontroller>().unShowWood();
+            wood.SetActive(true);
+            // Showing the plank and removing the obstacle opens the crossing.
+            obstacle.SetActive(false);
+
+        }
+    }
     
     public void OnTriggerStay(Collider other)
     {
         
         if(other.gameObject.tag == "Player")
         {
-            // GetMouseButtonDown is true only on the press frame, and isPut stops the plank from
-            // being laid twice.
-            if(Input.GetMouseButtonDown(1) && other.gameObject.GetComponent<Level2.Wmcontroller>().isWood && !isPut)
-            {
-                isPut=true;
-                AudioSource.PlayClipAtPoint(putSound, aCamera.transform.position);
-                other.gameObject.GetComponent<Level2.Wmcontroller>().unShowWood();
-                wood.SetActive(true);
-                // Showing the plank and removing the obstacle opens the crossing.
-                obstacle.SetActive(false);
+            player = other.gameObject;
+        }
+    }
 
-            }
+    public void OnTriggerExit(Collider other)
+    {
+        if(other.gameObject.tag == "Player")
+        {
+            player = null;
         }
     }
 }

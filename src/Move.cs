@@ -9,6 +9,7 @@ public class Move : MonoBehaviour
     bool isTake = false;
     int tempMode;
     GameObject takeObject;
+    GameObject stayingSheep;
 
     void Start()
     {
@@ -40,6 +41,19 @@ public class Move : MonoBehaviour
             transform.position -= new Vector3(0.1f*Time.deltaTime*speed,0,0);
         }
 
+        // Only a staying sheep inside the trigger can be picked up, and only while nothing is
+        // carried. Mode 4 marks it as carried.
+        if (!isTake && Input.GetKeyDown(KeyCode.Q) && stayingSheep != null && stayingSheep.GetComponent<follow>().mode == 0)
+        {
+
+            Debug.Log(2);
+            isTake = true;
+            tempMode = stayingSheep.GetComponent<follow>().mode;
+            stayingSheep.GetComponent<follow>().mode = 4;
+
+            takeObject = stayingSheep;
+        }
+
         // Dropping places the sheep 2 units along world z and restores its saved mode. -1 then
         // marks that no mode is held.
         if (Input.GetKeyDown(KeyCode.R)&&isTake)
@@ -58,21 +72,19 @@ public class Move : MonoBehaviour
         if (other.gameObject.tag == "Sheep")
         {
             Debug.Log(other.gameObject.GetComponent<follow>().mode);
-            // Only a sheep in mode 0 can be picked up, and only while nothing is carried. Mode 4
-            // marks it as carried.
-            if (!isTake && Input.GetKeyDown(KeyCode.Q) && other.gameObject.GetComponent<follow>().mode == 0)
+            // Q is read in Update, once a frame; a staying sheep (mode 0) inside is kept for it.
+            if (other.gameObject.GetComponent<follow>().mode == 0)
             {
-
-                Debug.Log(2);
-                isTake = true;
-                tempMode = other.gameObject.GetComponent<follow>().mode;
-                other.gameObject.GetComponent<follow>().mode = 4;
-
-                takeObject = other.gameObject;
-
-
-                
+                stayingSheep = other.gameObject;
             }
+        }
+    }
+
+    public void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject == stayingSheep)
+        {
+            stayingSheep = null;
         }
     }
 }

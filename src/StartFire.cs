@@ -8,21 +8,29 @@ public class StartFire : MonoBehaviour
     public int fireIndex;
     public GameObject talk1, talk2;
     public float burnSecond = 2;
+    private bool isHumanIn = false;
+    void Update()
+    {
+        // Right-click while a "human" is inside the trigger; every click starts another burn.
+        if (isHumanIn && Input.GetMouseButtonDown(1))
+        {
+            StartCoroutine("burnFire");
+            
+        }
+    }
     void OnTriggerStay(Collider other)
     {
         if (other.tag == "human")
         {
-            // Right-click while a "human" is inside the trigger; every click starts another burn.
-            if (Input.GetMouseButtonDown(1))
-            {
-                StartCoroutine("burnFire");
-                
-            }
+            isHumanIn = true;
         }
     }
     void OnTriggerExit(Collider other)
     {
-        
+        if (other.tag == "human")
+        {
+            isHumanIn = false;
+        }
     }
     IEnumerator burnFire()
     {

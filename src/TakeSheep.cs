@@ -6,6 +6,7 @@ public class TakeSheep : MonoBehaviour
     bool isTake;
     int tempMode;
     GameObject takeObject;
+    GameObject stayingSheep;
     // Start is called before the first frame update
     void Start()
     {
@@ -15,7 +16,21 @@ public class TakeSheep : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // Only a staying sheep (mode 0) inside the trigger can be picked up, with Q, while nothing
+        // is held.
+        if (!isTake && Input.GetKeyDown(KeyCode.Q) && stayingSheep != null && stayingSheep.GetComponent<follow1>().mode == 0)
+        {
+            isTake = true;
+            // Because of the check above, the saved mode is always 0.
+            tempMode = stayingSheep.GetComponent<follow1>().mode;
+            // Mode 4 makes follow1 snap the sheep onto its manTarget.
+            stayingSheep.GetComponent<follow1>().mode = 4;
+            takeObject = stayingSheep;
+            Debug.Log(takeObject);
+            // The collider is off while carried, so the sheep no longer touches or triggers
+            // anything.
+            stayingSheep.GetComponent<Collider>().enabled = false;
+        }
         
         if (Input.GetKeyDown(KeyCode.R)&&isTake)
         {
@@ -35,21 +50,20 @@ public class TakeSheep : MonoBehaviour
         if (other.gameObject.tag == "Sheep")
         {
             Debug.Log(other.gameObject.GetComponent<follow1>().mode);
-            // Only a staying sheep (mode 0) can be picked up, with Q, while nothing is held.
-            if (!isTake && Input.GetKeyDown(KeyCode.Q) && other.gameObject.GetComponent<follow1>().mode == 0)
+            // Q is read in Update, once a frame; a staying sheep inside is kept for it.
+            if (other.gameObject.GetComponent<follow1>().mode == 0)
             {
-                isTake = true;
-                // Because of the check above, the saved mode is always 0.
-                tempMode = other.gameObject.GetComponent<follow1>().mode;
-                // Mode 4 makes follow1 snap the sheep onto its manTarget.
-                other.gameObject.GetComponent<follow1>().mode = 4;
-                takeObject = other.gameObject;
-                Debug.Log(takeObject);
-                // The collider is off while carried, so the sheep no longer touches or triggers
-                // anything.
-                other.gameObject.GetComponent<Collider>().enabled = false;
+                stayingSheep = other.gameObject;
             }
         }
         
+    }
+
+    public void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject == stayingSheep)
+        {
+            stayingSheep = null;
+        }
     }
 }

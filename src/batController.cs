@@ -59,9 +59,9 @@ public class batController : MonoBehaviour
                 // as it gets closer.
                 this.transform.position = Vector3.Lerp(this.transform.position, deadPos.transform.position, 0.01f);
                 this.transform.LookAt(deadPos.transform.position);
-                return;
             }
-
+            // The agent is gone, so a dead bat does nothing else, paused or not.
+            return;
         }
         delatTime += Time.deltaTime;
         if (!isGoBack)

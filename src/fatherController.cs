@@ -3,6 +3,8 @@ using UnityEngine;
 public class fatherController : MonoBehaviour
 {
 
+	private bool isPlayerIn = false;
+
 	// Use this for initialization
 	void Start()
     {
@@ -13,17 +15,30 @@ public class fatherController : MonoBehaviour
     /// Right click while the player is inside the trigger broadcasts "fatherSay" to Fungus
     /// flowcharts.
     /// </summary>
+    void Update()
+    {
+        if (isPlayerIn && Input.GetMouseButtonDown(1))
+        {
+            Debug.Log("3");
+            Fungus.Flowchart.BroadcastFungusMessage("fatherSay");
+        }
+    }
+
     public void OnTriggerStay(Collider other)
     {
         Debug.Log("1");
         if (other.tag=="Player")
         {
             Debug.Log("2");
-            if (Input.GetMouseButtonDown(1))
-            {
-                Debug.Log("3");
-                Fungus.Flowchart.BroadcastFungusMessage("fatherSay");
-            }
+            isPlayerIn = true;
+        }
+    }
+
+    public void OnTriggerExit(Collider other)
+    {
+        if (other.tag=="Player")
+        {
+            isPlayerIn = false;
         }
     }
 

@@ -9,6 +9,7 @@ public class fire : MonoBehaviour
     public GameObject door;
     public int fireIndex;
     public GameManager gm;
+    private bool isHumanIn = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -18,26 +19,29 @@ public class fire : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // Only a right-click while a human is inside the trigger lights the fire.
+        if(isHumanIn && Input.GetMouseButtonDown(1))
+        {
+            // Each such click starts another burn and adds another life.
+            StartCoroutine("burnFire");
+            gm.addLife();
+        }
     }
 
     void OnTriggerStay(Collider other)
     {
         if(other.tag == "human")
         {
-            // Only a right-click while a human is inside the trigger lights the fire.
-            if(Input.GetMouseButtonDown(1))
-            {
-                // Each such click starts another burn and adds another life.
-                StartCoroutine("burnFire");
-                gm.addLife();
-            }
+            isHumanIn = true;
         }
     }
 
     void OnTriggerExit(Collider other)
     {
-
+        if(other.tag == "human")
+        {
+            isHumanIn = false;
+        }
     }
     IEnumerator burnFire()
     {

@@ -9,6 +9,7 @@ public class leadToFire : MonoBehaviour
     public GameObject begin;
     private int count = 0;
     private bool isActivate = false;
+    private bool isHumanIn = false;
     public GameObject child;
     public AudioClip bellSound;
     public GameObject aCamera;
@@ -23,6 +24,12 @@ public class leadToFire : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (isHumanIn && Input.GetMouseButtonDown(1))
+        {
+            child.SetActive(true);
+            isActivate = true;
+        }
+
         // Each sign reached moves the target to the next entry, so obj needs an entry for every
         // sign before the campfire.
         if (isActivate == true)
@@ -61,11 +68,15 @@ public class leadToFire : MonoBehaviour
 
         if (other.tag == "human")
         {
-            if (Input.GetMouseButtonDown(1))
-            {
-                child.SetActive(true);
-                isActivate = true;
-            }
+            isHumanIn = true;
+        }
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "human")
+        {
+            isHumanIn = false;
         }
     }
 

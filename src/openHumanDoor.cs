@@ -16,7 +16,7 @@ public class openHumanDoor : MonoBehaviour
     {
         if (activate)
         {
-            if (wall.transform.position.x > -11)
+            if (wall.transform.position.y > -11)
             {
                 wall.transform.position += new Vector3(0,-1*speed*Time.deltaTime, 0);
             }
@@ -24,8 +24,8 @@ public class openHumanDoor : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider entering starts the wall sinking at speed units per second. The movement is
-    /// gated on the wall's x position.
+    /// Any collider entering starts the wall sinking at speed units per second, down to a height
+    /// of -11.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {

@@ -14,7 +14,7 @@ public class rockRolling : MonoBehaviour
     {
         // Moves along world -X at speed units per second, whatever the rock's rotation.
         transform.position = transform.position - new Vector3(speed*Time.deltaTime, 0, 0);
-        transform.rotation = Quaternion.Euler(0.1f*speed*Time.deltaTime,0,0);
+        transform.rotation *= Quaternion.Euler(0.1f*speed*Time.deltaTime,0,0);
     }
     void OnTriggerEnter(Collider other)
     {

@@ -70,6 +70,8 @@ namespace UnityEngine
         }
 
         public static Vector3 operator *(Quaternion r, Vector3 v) => new Vector3(N.Vector3.Transform(v.Num, r.q));
+        /// <summary>Rotates by b, then by a.</summary>
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
     }
 
     public static class Mathf

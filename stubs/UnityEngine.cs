@@ -120,7 +120,10 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        /// <summary>A destroyed component can no longer be used, as in Unity.</summary>
+        public Transform transform => destroyed
+            ? throw new NullReferenceException($"The object of type '{GetType().Name}' has been destroyed but you are still trying to access it.")
+            : gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }

@@ -85,8 +85,9 @@ public class LevelTwoTests : Scene
             bell.bellSound = Clip("bell");
         }
         bells[1].woodIndex = 1;
-        Engine.Click(1);
         Touch(bridge, "OnTriggerStay", wm.gameObject);
+        Engine.Click(1);
+        Engine.Step();
         Assert.True(bridge.obstacle.activeSelf);
         Touch(bells[0], "OnTriggerEnter", wm.gameObject);
         Assert.True(wm.isWood);
@@ -94,13 +95,15 @@ public class LevelTwoTests : Scene
         Assert.False(bells[0].bat.activeSelf);
         Touch(bells[1], "OnTriggerEnter", wm.gameObject);
         Assert.True(bells[1].gameObject.activeSelf);
-        Touch(bridge, "OnTriggerStay", wm.gameObject);
+        Engine.Click(1);
+        Engine.Step();
         Assert.True(bridge.wood.activeSelf);
         Assert.False(bridge.obstacle.activeSelf);
         Assert.False(wm.isWood);
         Touch(bells[1], "OnTriggerEnter", wm.gameObject);
         Assert.True(bells[1].bat.activeSelf);
-        Touch(bridge, "OnTriggerStay", wm.gameObject);
+        Engine.Click(1);
+        Engine.Step();
         Assert.True(wm.isWood);
         Assert.Equal(1, Count(bridge.putSound));
         Assert.Equal(2, Engine.Played.Count(p => p.clip.name == "bell"));
@@ -140,6 +143,7 @@ public class LevelTwoTests : Scene
         Engine.Run(1f);
         Assert.Null(bat.GetComponent<UnityEngine.AI.NavMeshAgent>());
         Assert.True(bat.transform.position.y > 5);
+        Press(KeyCode.Escape);
     }
 
     [Fact]

@@ -69,9 +69,9 @@ public class OtherTests : Scene
         sheep.transform.eulerAngles = new Vector3(0, 40, 10);
         Press(KeyCode.Alpha1);
         mover.transform.position = sheep.transform.position;
-        Engine.Press(KeyCode.Q);
         Touch(sheep.GetComponent<follow>(), "OnTriggerStay", mover.gameObject);
         Touch(mover, "OnTriggerStay", sheep);
+        Press(KeyCode.Q);
         Assert.Equal(4, f.mode);
         Engine.Step();
         Assert.Equal(man.transform.position.y + 1, sheep.transform.position.y, 0.1f);

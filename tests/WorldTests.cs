@@ -15,25 +15,29 @@ public class WorldTests : Scene
         var signal = Add<teachSignalController>();
         var wall = Add<TalkWallController>();
         wall.fatherTalk = Go("fatherTalk");
-        Engine.Click(1);
-        Engine.Press(KeyCode.Space);
         foreach (var other in new[] { human, player })
         {
             Touch(billboard, "OnTriggerStay", other);
             Touch(father, "OnTriggerStay", other);
             Touch(tomb, "OnTriggerStay", other);
+            Touch(teach, "OnTriggerStay", other == human ? player : human);
+            Engine.Click(1);
+            Engine.Press(KeyCode.Space);
+            Engine.Step();
         }
-        Touch(teach, "OnTriggerStay", player);
-        Touch(teach, "OnTriggerStay", human);
         Touch(signal, "OnTriggerStay", player);
         Touch(signal, "OnTriggerStay", human);
         Touch(signal, "OnTriggerStay", human);
         Assert.False(signal.gameObject.activeSelf);
         wall.gameObject.SendMessage("OnCollisionEnter", new Collision(human));
         wall.gameObject.SendMessage("OnCollisionEnter", new Collision(player));
-        Assert.Equal(new[] { "Billboard", "fatherSay", "trash", "teachBoard", "talkBoard", "talkWall" }, Engine.Messages);
+        Assert.Equal(new[] { "Billboard", "fatherSay", "teachBoard", "trash", "talkBoard", "talkWall" }, Engine.Messages);
+        foreach (var trigger in new Component[] { billboard, father, tomb })
+            Touch(trigger, "OnTriggerExit", player);
+        Touch(teach, "OnTriggerExit", human);
+        Engine.Click(1);
+        Engine.Press(KeyCode.Space);
         Engine.Step();
-        Touch(billboard, "OnTriggerStay", player);
         Assert.Equal(6, Engine.Messages.Count);
         wall.wallDisappera();
         Assert.False(wall.gameObject.activeSelf || wall.fatherTalk.activeSelf);
@@ -74,6 +78,11 @@ public class WorldTests : Scene
         guide.child = Go("guideLight");
         guide.child.SetActive(false);
         guide.obj = new[] { Go("sign0", x: 5), Go("sign1", x: 5, z: 5) };
+        Touch(guide, "OnTriggerStay", Go("human", "human"));
+        Engine.Click(1);
+        Engine.Step();
+        Assert.True(guide.child.activeSelf);
+        guide.child.SetActive(false);
         Touch(fence, "OnTriggerStay", dog);
         Touch(guide, "OnTriggerStay", dog);
         Assert.False(fence.switchAC.GetBool("Open") || guide.child.activeSelf);
@@ -131,6 +140,9 @@ public class WorldTests : Scene
         Touch(wall, "OnTriggerEnter", rock);
         Engine.Run(1f);
         Assert.Equal(2, wall.wall.transform.position.y, 3);
+        wall.speed = 10;
+        Engine.Run(2f);
+        Assert.InRange(wall.wall.transform.position.y, -11.3f, -11f);
     }
 
     [Fact]
@@ -165,12 +177,14 @@ public class WorldTests : Scene
 
         var rolling = Add<rockRolling>("boulder");
         rolling.speed = 10;
+        rolling.transform.eulerAngles = new Vector3(0, 90, 0);
         var sheep = Go("sheep", "sheep");
         Touch(rolling, "OnTriggerEnter", Go("Sheep", "Sheep"));
         Touch(rolling, "OnTriggerEnter", sheep);
         Engine.Run(0.5f);
         Assert.True(sheep == null && GameObject.Find("Sheep") != null);
         Assert.Equal(-5, rolling.transform.position.x, 3);
+        Assert.Equal(new Vector3(0.5f, 90, 0).ToString(), rolling.transform.eulerAngles.ToString());
     }
 
     [Fact]
