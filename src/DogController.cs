@@ -13,7 +13,6 @@ public class DogController : MonoBehaviour
     public GameObject wood;
     public bool isWood;
 
-    private Quaternion tempRotate;
     private AnimatorStateInfo aniState;
     private Animator ani;
 
@@ -67,7 +66,6 @@ public class DogController : MonoBehaviour
             transform.eulerAngles = new Vector3(transform.eulerAngles.x, mainCamera.transform.eulerAngles.y + (float)rotate, transform.eulerAngles.z);
             // Moves a fixed twice-moveSpeed distance each frame.
             transform.position += transform.forward * moveSpeed * 2f;
-            tempRotate = transform.rotation;
         }
 
         if(isPress && aniState.IsName("Jump"))

@@ -10,7 +10,6 @@ public class Wmcontroller : MonoBehaviour
     [Header("旋轉速度")]
     public float rotateSpeed = 0.1f;
     public Camera mainCamera = null;
-    private Quaternion tempRotate;
     private AnimatorStateInfo aniState;
     private Animator ani;
     public bool isTakeTorch = false;
@@ -27,9 +26,8 @@ public class Wmcontroller : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 tmp = transform.position;
         // Any height above -5 snaps to -6. Positions at or below -5 are left as they are.
-        if (tmp.y > -5){
+        if (transform.position.y > -5){
             transform.position = new Vector3(transform.position.x, -6, transform.position.z);
         }
         // State is read before move(), so a Play() issued in move() is not seen until a later
@@ -65,7 +63,6 @@ public class Wmcontroller : MonoBehaviour
             // The speed is moveSpeed times 2 per second, so the default 0.1 moves 0.2 units a
             // second.
             transform.position += transform.forward * moveSpeed * 2 * Time.deltaTime;
-            tempRotate = this.transform.rotation;
         }
 
         if (isMove && aniState.IsName("torch_run"))
@@ -75,7 +72,6 @@ public class Wmcontroller : MonoBehaviour
                 mainCamera.transform.eulerAngles.y + (float)degrees,
                 transform.eulerAngles.z);
             transform.position += transform.forward * moveSpeed * 2 * Time.deltaTime;
-            tempRotate = this.transform.rotation;
         }
         if (isMove && aniState.IsName("torch_idle"))
         {

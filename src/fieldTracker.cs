@@ -14,7 +14,7 @@ public class fieldTracker : MonoBehaviour
         timeDelate += Time.deltaTime;
         // Moves 10% of the remaining XZ gap each frame at its own height, so it eases toward the
         // target.
-        transform.position = Vector3.Lerp(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z), levelTime);
+        transform.position = Vector3.Lerp(transform.position, new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z), levelTime);
 
         // After 10 s it explodes, leaves fire linked to evil, and hides itself.
         if (timeDelate>10f)

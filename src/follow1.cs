@@ -52,7 +52,7 @@ public class follow1 : MonoBehaviour {
         else
         {
             // A carried sheep is snapped onto manTarget every frame and skips pathing.
-            transform.position = manTarget.transform.position + new Vector3(0, 0, 0);
+            transform.position = manTarget.transform.position;
         }
         // The animation follows the agent's speed, with 0.1 as the threshold between Move and
         // Stay.

@@ -2,14 +2,12 @@ using UnityEngine;
 
 public class navCameraController : MonoBehaviour
 {
-    Quaternion tempRotate;
     public GameObject cannon;
     public Camera mainCamera;
     [Header("移動速度")]
     public float moveSpeed = 0.1f;
     [Header("旋轉速度")]
     public float rotateSpeed = 0.1f;
-    float h ;
     // Start is called before the first frame update
     void Start()
     {
@@ -27,7 +25,7 @@ public class navCameraController : MonoBehaviour
 
 
         //自身forward
-        Vector3 cameraAngels = transform.eulerAngles;
+        Vector3 cameraAngles = transform.eulerAngles;
         if (Input.GetKey(KeyCode.W))
         {
             // Moves along the camera's own forward, so W and S follow its pitch; moveSpeed is
@@ -39,10 +37,9 @@ public class navCameraController : MonoBehaviour
             transform.position -= transform.forward * Time.deltaTime * moveSpeed;
         }
         // Yaw in degrees per second from the Horizontal2 axis.
-        h = Input.GetAxisRaw("Horizontal2") * rotateSpeed * Time.deltaTime;
-        cameraAngels.y = cameraAngels.y + h;
+        cameraAngles.y += Input.GetAxisRaw("Horizontal2") * rotateSpeed * Time.deltaTime;
         // Only yaw changes here; pitch and roll carry over from the current angles.
-        transform.rotation = Quaternion.Euler(cameraAngels);
+        transform.rotation = Quaternion.Euler(cameraAngles);
         if (Input.GetKey(KeyCode.J))
         {
             transform.position += transform.up * Time.deltaTime * moveSpeed;

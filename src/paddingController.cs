@@ -16,7 +16,7 @@ public class paddingController : MonoBehaviour
             // The incoming fire is deactivated rather than destroyed, and a new fire is spawned in
             // its place.
             other.gameObject.SetActive(false);
-            GameObject hitClone = Instantiate(backHit, other.transform.position, other.transform.rotation);
+            Instantiate(backHit, other.transform.position, other.transform.rotation);
             GameObject clone = Instantiate(attackFire, other.transform.position, other.transform.rotation);
             AudioSource.PlayClipAtPoint(returnSound, aCamera.transform.position);//音效
             clone.GetComponent<GhostFireController>().target = evil;

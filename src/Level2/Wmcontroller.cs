@@ -6,7 +6,6 @@ namespace Level2
 {
     public class Wmcontroller : MonoBehaviour
     {
-        Quaternion tempRotate;
         [Header("移動速度")]
         public float moveSpeed = 0.1f;
         [Header("旋轉速度")]
@@ -91,7 +90,6 @@ namespace Level2
 
                 // Moves at twice moveSpeed, in units per second.
                 this.transform.position += transform.forward * Time.deltaTime * moveSpeed * 2f;
-                tempRotate = this.transform.rotation;
             }
 
             if ((Input.GetAxis("Horizontal") > 0.01f || Input.GetAxis("Horizontal") < -0.01f ||
@@ -102,7 +100,6 @@ namespace Level2
                      mainCamera.transform.eulerAngles.y + (float)curAngle, transform.eulerAngles.z);//角色面朝向
 
                 this.transform.position += transform.forward * Time.deltaTime * moveSpeed * 2f;
-                tempRotate = this.transform.rotation;
             }
             if ((Input.GetAxis("Horizontal") > 0.01f || Input.GetAxis("Horizontal") < -0.01f ||
                 Input.GetAxis("Vertical") > 0.01f || Input.GetAxis("Vertical") < -0.01f) && aniState.IsName("torch_idle"))

@@ -37,7 +37,7 @@ namespace Level2 {
             else
             {
                 // Snapped onto manTarget every frame instead of pathing to it.
-                transform.position = manTarget.transform.position + new Vector3(0, 0, 0);
+                transform.position = manTarget.transform.position;
             }
             // Agent speeds at or below 0.1 count as standing still.
             if (Vector3.Magnitude(nma.velocity) > 0.1f)
