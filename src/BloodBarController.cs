@@ -23,7 +23,7 @@ public class BloodBarController : MonoBehaviour
     {
         count--;
         bloodSlider.value = count / 3f;
-        AudioSource.PlayClipAtPoint(sheepSound[UnityEngine.Random.Range(0, sheepSound.Length)], aCamera.transform.position);
+        AudioSource.PlayClipAtPoint(sheepSound[Random.Range(0, sheepSound.Length)], aCamera.transform.position);
         if (count == 0)
         {
             // On death the manager is told, the attacker's target is cleared so it stops chasing,
@@ -39,7 +39,7 @@ public class BloodBarController : MonoBehaviour
     {
         count--;
         bloodSlider.value = count / 3f;
-        AudioSource.PlayClipAtPoint(sheepSound[UnityEngine.Random.Range(0, sheepSound.Length)], aCamera.transform.position);
+        AudioSource.PlayClipAtPoint(sheepSound[Random.Range(0, sheepSound.Length)], aCamera.transform.position);
         if (count == 0)
         {
             gm.sheepDead(sheep.GetComponent<follow1>().sheepIndex);

@@ -67,7 +67,7 @@ public class GhostFireController : MonoBehaviour {
     IEnumerator destoryFire()
     {
         yield return new WaitForSeconds(0.5f);
-        transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         // Destroy(this) removes only this component; the hidden object stays.
         Destroy(this);
     }

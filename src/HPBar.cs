@@ -13,7 +13,7 @@ public class HPBar : MonoBehaviour
     void Update()
     {
         // Copies c's rotation each frame, so the bar always faces the same way as c.
-        this.transform.rotation = c.gameObject.transform.rotation;
+        this.transform.rotation = c.transform.rotation;
 
     }
 }

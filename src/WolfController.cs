@@ -155,7 +155,7 @@ public class WolfController : MonoBehaviour
                 // Clearing the target afterwards forces a fresh scan before the next chase.
                 ani.Play("Attack");
                 //羊被咬
-                target.gameObject.GetComponent<follow1>().attacked(GetComponent<WolfController>());
+                target.GetComponent<follow1>().attacked(this);
                 //播放狼撕咬的声音
                 AudioSource.PlayClipAtPoint(biteSound, aCamera.transform.position);
                 //重置计时器

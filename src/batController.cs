@@ -132,7 +132,7 @@ public class batController : MonoBehaviour
             {
                 Debug.Log("out");
                 ani.Play("Attack");
-                target.gameObject.GetComponent<follow1>().attacked(this.GetComponent<batController>());
+                target.GetComponent<follow1>().attacked(this);
                 AudioSource.PlayClipAtPoint(attackSound, aCamera.transform.position);
                 delatTime = 0f;
                 // Clearing the target makes the next frame rescan, so the bat may pick a different

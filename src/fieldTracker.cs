@@ -22,7 +22,7 @@ public class fieldTracker : MonoBehaviour
             Instantiate(explosion, transform.position, transform.rotation);
 			GameObject g = Instantiate (fire, transform.position, Quaternion.Euler (0, -90, 90));
 			g.GetComponent<trackFireController> ().evil = evil;
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
 
         // Removed once the fight stops.

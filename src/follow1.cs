@@ -38,7 +38,7 @@ public class follow1 : MonoBehaviour {
             if (mode == 0)
             {
                 // Using its own position as the destination stops the agent where it is.
-                nma.destination = this.gameObject.transform.position;
+                nma.destination = transform.position;
             }
             if (mode == 1)
             {
