@@ -50,7 +50,7 @@ public class DogController : MonoBehaviour
     {
         // Stick angle in degrees, clockwise from forward: full right gives 90, full back gives
         // 180.
-        double rotate = System.Math.Atan2(Input.GetAxis("Horizontal2"), Input.GetAxis("Vertical2")) * (180 / System.Math.PI);
+        double degrees = System.Math.Atan2(Input.GetAxis("Horizontal2"), Input.GetAxis("Vertical2")) * (180 / System.Math.PI);
         // A dead zone of 0.01 on either axis keeps stick noise from starting a walk.
         bool isPress = Input.GetAxis("Horizontal2") > 0.01 || Input.GetAxis("Horizontal2") < -0.01 || Input.GetAxis("Vertical2") > 0.01 || Input.GetAxis("Vertical2") < -0.01;
 
@@ -63,7 +63,7 @@ public class DogController : MonoBehaviour
         if(isPress && aniState.IsName("Walk"))
         {
             // Facing is camera yaw plus stick angle, so input is relative to the camera view.
-            transform.eulerAngles = new Vector3(transform.eulerAngles.x, mainCamera.transform.eulerAngles.y + (float)rotate, transform.eulerAngles.z);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, mainCamera.transform.eulerAngles.y + (float)degrees, transform.eulerAngles.z);
             // Moves a fixed twice-moveSpeed distance each frame.
             transform.position += transform.forward * moveSpeed * 2f;
         }

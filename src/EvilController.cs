@@ -12,7 +12,7 @@ public class EvilController : MonoBehaviour
 
     private float time;
     private float trackTime;
-    private float demageTime;
+    private float damageTime;
     public GameObject[] fire;
     public GameObject attackFire;
     public GameObject evilMesh;
@@ -55,7 +55,7 @@ public class EvilController : MonoBehaviour
         {
             time += Time.deltaTime;
             trackTime += Time.deltaTime;
-            demageTime += Time.deltaTime;
+            damageTime += Time.deltaTime;
 
 
             //　追跡
@@ -69,9 +69,9 @@ public class EvilController : MonoBehaviour
                 trackTime = 0f;
 
                 // Circle appears under the target at a fixed height, turned -90 on X.
-                var a = Instantiate(trackMagic, new Vector3(target.transform.position.x, -4.387f, target.transform.position.z),Quaternion.Euler(-90,0,0));
-                a.GetComponent<fieldTracker>().target = target;
-                a.GetComponent<fieldTracker>().evil = this.gameObject;
+                var magic = Instantiate(trackMagic, new Vector3(target.transform.position.x, -4.387f, target.transform.position.z),Quaternion.Euler(-90,0,0));
+                magic.GetComponent<fieldTracker>().target = target;
+                magic.GetComponent<fieldTracker>().evil = this.gameObject;
             }
 
             // 射撃
@@ -85,23 +85,23 @@ public class EvilController : MonoBehaviour
                     time = 0f;
                     if (fire[0].activeSelf)
                     {
-                        var g = Instantiate(attackFire, fire[0].transform.position, fire[0].transform.rotation);
+                        var shot = Instantiate(attackFire, fire[0].transform.position, fire[0].transform.rotation);
                         //攻撃音
                         AudioSource.PlayClipAtPoint(fireSound, aCamera.transform.position);
-                        g.GetComponent<GhostFireController>().target = target;
+                        shot.GetComponent<GhostFireController>().target = target;
                         // Start velocity is the raw offset, so a farther target gives a faster
                         // shot; GhostFireController re-aims it each frame.
-                        g.GetComponent<Rigidbody>().velocity = target.transform.position - transform.position;
+                        shot.GetComponent<Rigidbody>().velocity = target.transform.position - transform.position;
 
                         StartCoroutine("activeParticle",fire[0]);
                     }
                     else if(fire[1].activeSelf)
                     {
-                        var m = Instantiate(attackFire, fire[1].transform.position, fire[1].transform.rotation);
+                        var shot = Instantiate(attackFire, fire[1].transform.position, fire[1].transform.rotation);
                         //攻撃音
                         AudioSource.PlayClipAtPoint(fireSound, aCamera.transform.position);
-                        m.GetComponent<GhostFireController>().target = target;
-                        m.GetComponent<Rigidbody>().velocity = target.transform.position - transform.position;
+                        shot.GetComponent<GhostFireController>().target = target;
+                        shot.GetComponent<Rigidbody>().velocity = target.transform.position - transform.position;
                         StartCoroutine("activeParticle",fire[1]);
                     }
 
@@ -137,14 +137,14 @@ public class EvilController : MonoBehaviour
     public void hitted()
     {
         // One second of immunity after a hit, so extra hits in that window deal no damage.
-        if (demageTime > 1f)
+        if (damageTime > 1f)
         {
             blood.GetComponent<EvilBloodController>().demage();
             evilMesh.GetComponent<RedEvilAttacked>().attcked();
 
             ani.Play("Hit");
 
-            demageTime = 0f;
+            damageTime = 0f;
         }
         
     }

@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour
     {
         isSheepLive[index] = false;
         bool first = true;
-        int temp = 0;
+        int previous = 0;
 
         for (var i = 0; i < sheepSize; ++i)
         {
@@ -89,12 +89,12 @@ public class GameManager : MonoBehaviour
                 {
                     sheep[i].GetComponent<follow1>().lineTarget = monk;
                     first = false;
-                    temp = i;
+                    previous = i;
                 }
                 else
                 {
-                    sheep[i].GetComponent<follow1>().lineTarget = sheep[temp];
-                    temp = i;
+                    sheep[i].GetComponent<follow1>().lineTarget = sheep[previous];
+                    previous = i;
                 }
             }
         }

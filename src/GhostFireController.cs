@@ -47,7 +47,7 @@ public class GhostFireController : MonoBehaviour {
                     {
                         target.GetComponent<Level2.Wmcontroller>().hitted();
                     }
-                    StartCoroutine("destoryFire");
+                    StartCoroutine("destroyFire");
                 }
             }
         }
@@ -59,12 +59,12 @@ public class GhostFireController : MonoBehaviour {
                 Instantiate(explostion, transform.position, transform.rotation);
                 
                 target.GetComponent<EvilController>().hitted();
-                StartCoroutine("destoryFire");
+                StartCoroutine("destroyFire");
             }
         }
 	}
 
-    IEnumerator destoryFire()
+    IEnumerator destroyFire()
     {
         yield return new WaitForSeconds(0.5f);
         gameObject.SetActive(false);

@@ -5,11 +5,11 @@ public class WolfAttack : MonoBehaviour
     //狼的animator
     public Animator ani;
     //攻击计时器
-    private float delatTime;
+    private float attackTime;
     public void Update()
     {
         // Seconds accumulated every frame since the component started.
-        delatTime += Time.deltaTime;
+        attackTime += Time.deltaTime;
     }
 
     public void OnTriggerEnter(Collider other)

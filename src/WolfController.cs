@@ -29,7 +29,7 @@ public class WolfController : MonoBehaviour
     //狼的sheep数量
     private int sheepSize=7;
     //狼的时间计时器
-    private float delatTime;
+    private float attackTime;
     //狼的每个材质数组
     public SkinnedMeshRenderer[] m;
     //狼的开始颜色
@@ -77,7 +77,7 @@ public class WolfController : MonoBehaviour
     void Update()
     {
         //计时
-        delatTime += Time.deltaTime;
+        attackTime += Time.deltaTime;
         //如果没有在回去和被击中状态
         if (!isGoBack&&!isHit) { 
         //如果在攻击范围没有目标，遍历所有羊
@@ -97,7 +97,7 @@ public class WolfController : MonoBehaviour
                     target = sheeps[i];
                 }
                 //如果距离羊小于3，则停滞一点时间再攻击
-                if (Vector3.Magnitude(sheeps[i].transform.position - transform.position) < 3&&delatTime>3)
+                if (Vector3.Magnitude(sheeps[i].transform.position - transform.position) < 3&&attackTime>3)
                 {
                     StartCoroutine("attackWait");
                 }
@@ -148,7 +148,7 @@ public class WolfController : MonoBehaviour
             }
 
             //如果目标存在且怪物与目标距离小于3且停顿一段时间，狼攻击
-            if (target != null && Vector3.Magnitude(target.transform.position - transform.position) <= 3 && delatTime > 3)
+            if (target != null && Vector3.Magnitude(target.transform.position - transform.position) <= 3 && attackTime > 3)
             {
                 Debug.Log("out");
                 // A bite needs distance of 3 or less and more than 3 seconds since the last bite.
@@ -159,7 +159,7 @@ public class WolfController : MonoBehaviour
                 //播放狼撕咬的声音
                 AudioSource.PlayClipAtPoint(biteSound, aCamera.transform.position);
                 //重置计时器
-                delatTime = 0;
+                attackTime = 0;
                 //目标不存在
                 target = null;
             }         

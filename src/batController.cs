@@ -18,7 +18,7 @@ public class batController : MonoBehaviour
     public GameManager gm;
     public GameObject[] sheeps;
 
-    private float delatTime = 0f;
+    private float attackTime = 0f;
     /// <summary>
     /// Must not exceed the length of sheeps or gm.isSheepLive, or the scan goes out of range.
     /// </summary>
@@ -63,7 +63,7 @@ public class batController : MonoBehaviour
             // The agent is gone, so a dead bat does nothing else, paused or not.
             return;
         }
-        delatTime += Time.deltaTime;
+        attackTime += Time.deltaTime;
         if (!isGoBack)
         {
 
@@ -127,14 +127,14 @@ public class batController : MonoBehaviour
                 this.nma.destination = target.transform.position;
             }
             // Bites only within 3 units and more than 3 seconds after the last bite; resetting
-            // delatTime makes the next bite wait again.
-            if (target != null && (Vector3.Magnitude(target.transform.position - this.transform.position) <= 3f && delatTime > 3f))
+            // attackTime makes the next bite wait again.
+            if (target != null && (Vector3.Magnitude(target.transform.position - this.transform.position) <= 3f && attackTime > 3f))
             {
                 Debug.Log("out");
                 ani.Play("Attack");
                 target.GetComponent<follow1>().attacked(this);
                 AudioSource.PlayClipAtPoint(attackSound, aCamera.transform.position);
-                delatTime = 0f;
+                attackTime = 0f;
                 // Clearing the target makes the next frame rescan, so the bat may pick a different
                 // sheep after each bite.
                 target = null;

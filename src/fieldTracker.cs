@@ -20,8 +20,8 @@ public class fieldTracker : MonoBehaviour
         if (timeDelate>10f)
         {
             Instantiate(explosion, transform.position, transform.rotation);
-			GameObject g = Instantiate (fire, transform.position, Quaternion.Euler (0, -90, 90));
-			g.GetComponent<trackFireController> ().evil = evil;
+			GameObject trackFire = Instantiate (fire, transform.position, Quaternion.Euler (0, -90, 90));
+			trackFire.GetComponent<trackFireController> ().evil = evil;
             gameObject.SetActive(false);
         }
 

@@ -85,7 +85,7 @@ public class OtherTests : Scene
         Assert.Equal(White, red.GetComponent<SkinnedMeshRenderer>().materials[1].color);
         Press(KeyCode.O);
         Assert.Equal(Red, red.GetComponent<SkinnedMeshRenderer>().materials[2].color);
-        var time = (float)typeof(WolfAttack).GetField("delatTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wolfClock);
+        var time = (float)typeof(WolfAttack).GetField("attackTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wolfClock);
         Assert.True(time > 1f);
     }
 }

@@ -15,7 +15,7 @@ namespace Level2
         public bool canMove = true;
         AnimatorStateInfo aniState;
         Animator ani;
-        private float demageTime;
+        private float damageTime;
         public GameObject blood;
         public bool isWood;
         public GameObject wood;
@@ -36,7 +36,7 @@ namespace Level2
             if (isLive && canMove)
             {
                 // The hit cooldown only advances while alive and able to move.
-                demageTime += Time.deltaTime;
+                damageTime += Time.deltaTime;
                 // Sampled before move(), which reads it to pick the movement branch.
                 aniState = ani.GetCurrentAnimatorStateInfo(0);
                 move();
@@ -116,11 +116,11 @@ namespace Level2
         public void hitted()
         {
             // At most one hit per second; the timer resets after each hit.
-            if (demageTime > 1f)
+            if (damageTime > 1f)
             {
                 blood.GetComponent<MonkBloodController>().demage();
                 monkMesh.GetComponent<RedEvilAttacked>().attcked();
-                demageTime = 0;
+                damageTime = 0;
             }
         }
         public void showWood()
