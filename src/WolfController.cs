@@ -231,7 +231,7 @@ public class WolfController : MonoBehaviour
         m[7].material.color = attackedColor;
         m[8].material.color = attackedColor;
 
-        // Two red/normal cycles, each phase timeSlot long. With timeSlot 1 the flash lasts 4
+        // Two red/normal cycles, each phase timeSlot long. With timeSlot 1 the flash lasts 3
         // seconds.
         yield return new WaitForSeconds(timeSlot);
         //还原
