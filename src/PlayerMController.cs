@@ -37,19 +37,19 @@ public class PlayerMController : MonoBehaviour
         img.GetComponent<bloodController>().attacked(gameObject);
 
         // 빨개지고,
-        GetComponent<MeshRenderer>().materials[0].color = (red.color);  //새로운 색
+        GetComponent<MeshRenderer>().materials[0].color = red.color;  //새로운 색
         yield return new WaitForSeconds(0.1f);
         // 원래대로
-        GetComponent<MeshRenderer>().materials[0].color = (white.color);  //새로운 색
+        GetComponent<MeshRenderer>().materials[0].color = white.color;  //새로운 색
         yield return new WaitForSeconds(0.1f);
 
 
         // 근데 괴롭혀서 한 번 더 빨개지고
-        GetComponent<MeshRenderer>().materials[0].color = (red.color);  //새로운 색
+        GetComponent<MeshRenderer>().materials[0].color = red.color;  //새로운 색
         yield return new WaitForSeconds(0.1f);
 
         // 원래대로
-        GetComponent<MeshRenderer>().materials[0].color = (white.color);  //새로운 색
+        GetComponent<MeshRenderer>().materials[0].color = white.color;  //새로운 색
         
 
     }
